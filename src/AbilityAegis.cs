@@ -1,0 +1,8 @@
+public class AbilityAegis : PlayerSkill
+{
+    public AbilityAegis(BaseClass caster) : base(caster)
+    {
+        IdName = "Aegis";
+        Name = "Aegis";
+    }
+}

@@ -1,0 +1,8 @@
+public class AbilitySkewer : PlayerSkill
+{
+    public AbilitySkewer(BaseClass caster) : base(caster)
+    {
+        IdName = "Skewer";
+        Name = "Skewer";
+    }
+}

@@ -1,0 +1,5 @@
+public enum AiCombatDesireType
+{
+    AttackUnit,
+    BuffUnit
+}

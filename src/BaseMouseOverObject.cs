@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// A stage object the pointer can be over.
+/// </summary>
+public class BaseMouseOverObject : MonoBehaviour
+{
+}

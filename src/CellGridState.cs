@@ -1,0 +1,9 @@
+public class CellGridState
+{
+    protected CellGrid mCellGrid;
+
+    public CellGridState(CellGrid cellGrid)
+    {
+        mCellGrid = cellGrid;
+    }
+}

@@ -1,0 +1,12 @@
+public static class CharacterEnums
+{
+    public enum CharacterSubStats
+    {
+        HP,
+        MaxHP,
+        AttackPower,
+        Defense,
+        Evasion,
+        Speed
+    }
+}

@@ -1,0 +1,5 @@
+public enum CharacterPassiveEnum
+{
+    NONE,
+    VismyrsProtection
+}

@@ -1,0 +1,4 @@
+public class CharacterSubStat
+{
+    public float BaseValue { get; set; }
+}

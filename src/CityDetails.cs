@@ -1,0 +1,6 @@
+public class CityDetails
+{
+    public string UniqueId = "";
+    public string CityNameDisplay = "";
+    public PortCity Port = new PortCity();
+}

@@ -1,0 +1,6 @@
+public enum ClassArchetype
+{
+    OFFENSE,
+    DEFENSE,
+    SUPPORT
+}

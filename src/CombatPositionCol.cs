@@ -1,0 +1,6 @@
+public enum CombatPositionCol
+{
+    FRONT,
+    MIDDLE,
+    BACK
+}

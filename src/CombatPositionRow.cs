@@ -1,0 +1,6 @@
+public enum CombatPositionRow
+{
+    TOP,
+    MIDDLE,
+    BOTTOM
+}

@@ -1,0 +1,13 @@
+public class CustomAbility
+{
+    public class EffectTypeEnum
+    {
+        public enum EffectType
+        {
+            Damage,
+            Heal,
+            Taunt,
+            Knockback
+        }
+    }
+}

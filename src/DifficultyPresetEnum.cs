@@ -1,0 +1,7 @@
+public enum DifficultyPresetEnum
+{
+    Adventurer,
+    BattleHardened,
+    Warlord,
+    Custom
+}

@@ -1,0 +1,6 @@
+public enum EncounterDifficultyMode
+{
+    Easy,
+    Normal,
+    Hard
+}

@@ -1,0 +1,5 @@
+public enum EvasionType
+{
+    DODGE,
+    BLOCK
+}

@@ -1,0 +1,9 @@
+public enum HexDirection
+{
+    NorthEast,
+    East,
+    SouthEast,
+    SouthWest,
+    West,
+    NorthWest
+}

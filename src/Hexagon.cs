@@ -1,0 +1,7 @@
+public class Hexagon : Cell
+{
+    public static HexDirection GetHexDirection(Cell from, Cell to)
+    {
+        throw new System.NotImplementedException();
+    }
+}

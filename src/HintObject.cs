@@ -1,0 +1,6 @@
+/// <summary>
+/// A control hint shown at the bottom of a screen.
+/// </summary>
+public class HintObject
+{
+}

@@ -1,0 +1,5 @@
+public enum IronManMode
+{
+    OFF,
+    ENABLED
+}

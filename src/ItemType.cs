@@ -1,0 +1,10 @@
+public enum ItemType
+{
+    Armor,
+    Weapon,
+    Accessory,
+    Head,
+    OffHand,
+    Ring,
+    Misc
+}

@@ -1,0 +1,6 @@
+public enum ObstructionTypeEnum
+{
+    NONE,
+    PARTIAL,
+    FULL
+}

@@ -1,0 +1,4 @@
+public class OffhandEquipment : Equipment
+{
+    public int Def;
+}

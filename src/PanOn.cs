@@ -1,0 +1,7 @@
+public enum PanOn
+{
+    Always,
+    NpcTurn,
+    NpcTurnCastOnly,
+    Never
+}

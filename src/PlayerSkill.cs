@@ -1,0 +1,6 @@
+public class PlayerSkill : BaseSkill
+{
+    public PlayerSkill(BaseClass caster) : base(caster)
+    {
+    }
+}

@@ -1,0 +1,22 @@
+using UnityEngine;
+
+namespace TIO.Quests
+{
+    /// <summary>
+    /// Knows which scripted scene is on screen.
+    /// </summary>
+    public class QuestAndDialogueLoader : MonoBehaviour
+    {
+        public static QuestAndDialogueLoader Instance;
+
+        private void Awake()
+        {
+            Instance = this;
+        }
+
+        public MonoBehaviour GetCurrentScriptedSceneUiPanel()
+        {
+            throw new System.NotImplementedException();
+        }
+    }
+}

@@ -1,0 +1,6 @@
+public enum QuestGiverLoc
+{
+    Tavern,
+    NoticeBoard,
+    Guild
+}

@@ -1,0 +1,5 @@
+public enum SexEnum
+{
+    MALE,
+    FEMALE
+}

@@ -1,0 +1,5 @@
+public class ShipsToHire
+{
+    public ShipData Data;
+    public int TimesUsed;
+}

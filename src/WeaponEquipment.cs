@@ -1,0 +1,9 @@
+public class WeaponEquipment : Equipment
+{
+    public int AtkPower;
+
+    public string GetWeaponTypeDisplay()
+    {
+        throw new System.NotImplementedException();
+    }
+}

@@ -1,0 +1,88 @@
+// Stand-in for the Unity engine's 2D physics queries: circle colliders and a segment linecast.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class Collider2D : Behaviour
+    {
+    }
+
+    public class CircleCollider2D : Collider2D
+    {
+        [field: SerializeField] public float radius { get; set; } = 0.5f;
+        [field: SerializeField] public Vector2 offset { get; set; }
+    }
+
+    public struct RaycastHit2D
+    {
+        internal RaycastHit2D(Collider2D collider, Vector2 point, float distance, float fraction)
+        {
+            this.collider = collider;
+            this.point = point;
+            this.distance = distance;
+            this.fraction = fraction;
+        }
+
+        public Collider2D collider { get; }
+        public Vector2 point { get; }
+        public float distance { get; }
+        public float fraction { get; }
+    }
+
+    public static class Physics2D
+    {
+        public static RaycastHit2D[] LinecastAll(Vector2 start, Vector2 end)
+        {
+            var hits = new List<RaycastHit2D>();
+            Vector2 d = end - start;
+            float length = d.magnitude;
+            foreach (GameObject go in GameObject.sLive.ToArray())
+            {
+                if (!go.activeInHierarchy)
+                {
+                    continue;
+                }
+                foreach (CircleCollider2D circle in go.GetComponents<CircleCollider2D>())
+                {
+                    if (!circle.enabled)
+                    {
+                        continue;
+                    }
+                    Vector2 centre = (Vector2)circle.transform.position + circle.offset;
+                    float t = SegmentCircle(start, d, centre, circle.radius);
+                    if (t >= 0f)
+                    {
+                        hits.Add(new RaycastHit2D(circle, start + d * t, length * t, t));
+                    }
+                }
+            }
+            hits.Sort((a, b) => a.distance.CompareTo(b.distance));
+            return hits.ToArray();
+        }
+
+        // Returns the fraction along start + d * t of the first contact with the circle, or -1 when there is none.
+        private static float SegmentCircle(Vector2 start, Vector2 d, Vector2 centre, float radius)
+        {
+            Vector2 f = start - centre;
+            float c = f.x * f.x + f.y * f.y - radius * radius;
+            if (c <= 0f)
+            {
+                return 0f;
+            }
+            float a = d.x * d.x + d.y * d.y;
+            if (a <= 0f)
+            {
+                return -1f;
+            }
+            float b = 2f * (f.x * d.x + f.y * d.y);
+            float disc = b * b - 4f * a * c;
+            if (disc < 0f)
+            {
+                return -1f;
+            }
+            float t = (-b - (float)Math.Sqrt(disc)) / (2f * a);
+            return t >= 0f && t <= 1f ? t : -1f;
+        }
+    }
+}
