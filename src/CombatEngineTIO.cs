@@ -19,6 +19,14 @@ public class CombatEngineTIO : MonoBehaviour
         Instance = this;
     }
 
+    /// <summary>
+    /// Starts an encounter with the units the map holds, each already standing on its cell.
+    /// </summary>
+    public void StartCombat(CellGrid cellGrid, List<CharacterStageObject> units)
+    {
+        throw new System.NotImplementedException();
+    }
+
     public List<BaseClass> GetEnemiesAsBaseClass()
     {
         throw new System.NotImplementedException();

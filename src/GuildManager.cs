@@ -38,6 +38,14 @@ public class GuildManager : MonoBehaviour
     }
 
     /// <summary>
+    /// Starts a new company with a campaign's settings.
+    /// </summary>
+    public void StartCompany(DifficultyOptions options)
+    {
+        throw new NotImplementedException();
+    }
+
+    /// <summary>
     /// Hires the character for the given months at its base salary; its worn gear goes into the
     /// guild's storage.
     /// </summary>

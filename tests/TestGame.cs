@@ -4,15 +4,14 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// The host's part for tests: a fresh scene with the Boot object, as the example starts one.
+/// A fresh game started as the example starts one, with a fixed random seed.
 /// </summary>
 public static class TestGame
 {
     public static Boot Start()
     {
-        EngineLoop.Reset();
-        Debug.unityLogger.logEnabled = false;
+        Boot boot = Host.StartGame();
         Random.InitState(1);
-        return new GameObject("Boot").AddComponent<Boot>();
+        return boot;
     }
 }
