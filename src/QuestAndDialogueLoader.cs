@@ -9,6 +9,8 @@ namespace TIO.Quests
     {
         public static QuestAndDialogueLoader Instance;
 
+        public MonoBehaviour CurrentScriptedScenePanel;
+
         private void Awake()
         {
             Instance = this;
@@ -16,7 +18,7 @@ namespace TIO.Quests
 
         public MonoBehaviour GetCurrentScriptedSceneUiPanel()
         {
-            throw new System.NotImplementedException();
+            return CurrentScriptedScenePanel;
         }
     }
 }

@@ -162,6 +162,7 @@ namespace UnityEngine
                 co.Step();
             }
             sCoroutines.RemoveAll(c => c.mDone);
+            Object.DestroyPending();
             Time.time += Time.deltaTime;
             Time.frameCount++;
             sTick++;
@@ -186,6 +187,7 @@ namespace UnityEngine
             }
             GameObject.sLive.Clear();
             sCoroutines.Clear();
+            Object.DestroyPending();
             Time.time = 0f;
             Time.timeScale = 1f;
             Time.frameCount = 0;

@@ -16,6 +16,7 @@ namespace UnityEngine
     {
         private string mName;
         internal bool mDestroyed;
+        internal static readonly List<Object> sPendingDestroy = new List<Object>();
 
         public virtual string name
         {
@@ -81,10 +82,22 @@ namespace UnityEngine
             {
                 Lifecycle.DestroyComponent(c);
             }
-            else
+            else if (!sPendingDestroy.Contains(obj))
+            {
+                // Unity destroys at the end of the frame. Here only plain objects (items, assets)
+                // wait for it; GameObjects and components go at once, so a click's result is seen
+                // without pumping a frame.
+                sPendingDestroy.Add(obj);
+            }
+        }
+
+        internal static void DestroyPending()
+        {
+            foreach (Object obj in sPendingDestroy)
             {
                 obj.mDestroyed = true;
             }
+            sPendingDestroy.Clear();
         }
 
         public static T Instantiate<T>(T original) where T : Object
