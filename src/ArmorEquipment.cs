@@ -1,9 +1,10 @@
 public class ArmorEquipment : Equipment
 {
     public int Def;
+    public string ArmorType = "";
 
     public string GetArmorTypeDisplay()
     {
-        throw new System.NotImplementedException();
+        return ArmorType + " Armor";
     }
 }

@@ -120,6 +120,12 @@ public class BaseClass
     public void AddStatusText(string text)
     {
         StatusTexts.Add(text);
+        if (StageObject != null)
+        {
+            GameObject status = new GameObject("StatusText");
+            status.transform.SetParent(StageObject.transform, false);
+            status.AddComponent<TMPro.TextMeshProUGUI>().text = text;
+        }
     }
 
     public void AddBuff(BaseBuff buff)
@@ -187,6 +193,7 @@ public class BaseClass
         writer.Write(CharacterInfo.LastName);
         writer.Write(CharacterInfo.Age);
         writer.Write(CurrentCharacterLevel);
+        writer.Write(DefaultWeapon);
         writer.Write(mTraits.Count);
         foreach (CharacterTraitObject trait in mTraits)
         {
@@ -208,6 +215,7 @@ public class BaseClass
         CharacterInfo.LastName = reader.Read<string>();
         CharacterInfo.Age = reader.Read<int>();
         CurrentCharacterLevel = reader.Read<int>();
+        DefaultWeapon = reader.Read<string>();
         mTraits.Clear();
         int traitCount = reader.Read<int>();
         for (int i = 0; i < traitCount; i++)

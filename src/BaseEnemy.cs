@@ -36,14 +36,23 @@ public class BaseEnemy : BaseClass
         return mHate.TryGetValue(target, out hate) ? hate : 0;
     }
 
+    /// <summary>
+    /// One desire to attack with each learned skill, in the order of the skills.
+    /// </summary>
     public List<AiCombatDesire> DoCombatAi()
     {
-        throw new System.NotImplementedException();
+        List<AiCombatDesire> desires = new List<AiCombatDesire>();
+        foreach (BaseSkill skill in mSkills)
+        {
+            if (skill.Learned)
+                desires.Add(new AiCombatDesire(skill, AiCombatDesireType.AttackUnit, 1f));
+        }
+        return desires;
     }
 
     public int GetPreferredDistance(BaseSkill skill)
     {
-        throw new System.NotImplementedException();
+        return skill.Range;
     }
 
     public bool IsChanneling()
@@ -53,12 +62,12 @@ public class BaseEnemy : BaseClass
 
     public bool IsCellViableToAttack(Cell cell, BaseSkill skill)
     {
-        throw new System.NotImplementedException();
+        return cell.ValidHexInCombat && (!cell.IsTaken || cell.Unit == StageObject);
     }
 
     public float ConsiderTargetViabilityFromCell(BaseSkill skill, Cell cell, BaseClass target)
     {
-        throw new System.NotImplementedException();
+        return 1f;
     }
 
     public void ForceNextMovementToCell(CellToConsider cell)
@@ -71,9 +80,13 @@ public class BaseEnemy : BaseClass
         AnimFloats[name] = value;
     }
 
+    /// <summary>
+    /// Uses the skill on the cell and ends the turn.
+    /// </summary>
     public void DoAbility(string abilityIdName, Cell targetCell, bool flag)
     {
-        throw new System.NotImplementedException();
+        mSkills.Find(s => s.IdName == abilityIdName).Use(targetCell);
+        AbilityFinished();
     }
 
     public void AbilityFinished()

@@ -24,7 +24,7 @@ public class BaseSkill
 
     public virtual bool CheckIfCanAiTarget(BaseClass target)
     {
-        throw new System.NotImplementedException();
+        return target.IsAlive && (CanTargetSelf || target != Caster);
     }
 
     public virtual void Use(Cell targetCell)

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -12,18 +13,24 @@ public class CharacterStageObject : Unit
         get { return this; }
     }
 
+    /// <summary>
+    /// Two or more opponents stand beside this character.
+    /// </summary>
     public bool IsFlanked
     {
-        get { throw new System.NotImplementedException(); }
+        get { return Cell.GetNeighbourOpponents(!CharacterClass.IsGoodGuy, Cell).Count >= 2; }
     }
 
     public void HideTurnIndicator()
     {
-        throw new System.NotImplementedException();
+        Cell.UnMark();
     }
 
+    /// <summary>
+    /// A forced move: slides straight to the cell, whatever lies between.
+    /// </summary>
     public void MoveToNewLocationGradually(Cell cell)
     {
-        throw new System.NotImplementedException();
+        Move(cell, new List<Cell> { cell });
     }
 }

@@ -5,8 +5,10 @@ using UnityEngine;
 /// </summary>
 public class CityStageObject : MonoBehaviour
 {
+    public CityDetails City;
+
     public void TryToFindPathToDestination(bool flag)
     {
-        throw new System.NotImplementedException();
+        RealmSimManager.Instance.PlayerDestination = this;
     }
 }

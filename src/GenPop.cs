@@ -1,3 +1,4 @@
+using TMPro;
 using UnityEngine;
 
 /// <summary>
@@ -5,21 +6,34 @@ using UnityEngine;
 /// </summary>
 public class GenPop : MonoBehaviour
 {
+    public TextMeshProUGUI Title;
+    public TextMeshProUGUI Text;
+    public RectTransform List;
+
     public int ListSpacingY { get; set; }
     public int MaxHeight { get; set; }
 
+    private float mListCellHeight;
+
     public void SetListCellHeight(float height)
     {
-        throw new System.NotImplementedException();
+        mListCellHeight = height;
     }
 
+    /// <summary>
+    /// Stacks the button under those already in the list; the list grows up to MaxHeight.
+    /// </summary>
     public void AddCustomButton(GameObject button)
     {
-        throw new System.NotImplementedException();
+        RectTransform rect = (RectTransform)button.transform;
+        rect.SetParent(List, false);
+        rect.sizeDelta = new Vector2(rect.sizeDelta.x, mListCellHeight);
+        rect.anchoredPosition = new Vector2(0f, -(List.childCount - 1) * (mListCellHeight + ListSpacingY));
+        List.sizeDelta = new Vector2(List.sizeDelta.x, Mathf.Min(List.childCount * (mListCellHeight + ListSpacingY) - ListSpacingY, MaxHeight));
     }
 
     public void Show(bool show)
     {
-        throw new System.NotImplementedException();
+        gameObject.SetActive(show);
     }
 }

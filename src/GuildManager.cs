@@ -42,7 +42,11 @@ public class GuildManager : MonoBehaviour
     /// </summary>
     public void StartCompany(DifficultyOptions options)
     {
-        throw new NotImplementedException();
+        ModifyGold((int)options.StartingCoin, GoldOriginType.StartingCoin);
+        CompanyName = options.CompanyName;
+        Title = options.MyTitle;
+        SigilId = options.SigilId;
+        FlagBGId = options.FlagBGId;
     }
 
     /// <summary>
@@ -63,7 +67,11 @@ public class GuildManager : MonoBehaviour
 
     public void TurnInQuest(CachedQuest quest, Action onComplete, bool b1, bool b2)
     {
-        throw new NotImplementedException();
+        ModifyGold(quest.Quest.GoldReward, GoldOriginType.QuestReward);
+        ModifyRenown(quest.Quest.RenownReward);
+        History.Add(new GuildHistoryNote { Description = "Completed " + quest.Quest.Name, Date = WorldInfo.Instance.CurrentDaySinceStartOfTime, RenownChange = quest.Quest.RenownReward });
+        FinishedQuests.Remove(quest);
+        onComplete();
     }
 
     public void AddItemToGuildInventory(Item item, bool b1, bool b2)

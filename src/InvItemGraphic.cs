@@ -7,10 +7,17 @@ using UnityEngine.UI;
 /// </summary>
 public class InvItemGraphic : MonoBehaviour
 {
+    [SerializeField]
+    private Image Icon;
+
+    [SerializeField]
+    private TextMeshProUGUI CostText;
+
     public bool ShowCostPotentially { get; set; } = true;
 
     public void SetItem(Item item)
     {
-        throw new System.NotImplementedException();
+        Icon.gameObject.SetActive(item != null);
+        CostText.SetText((item != null && ShowCostPotentially) ? item.GetCost(true, true) + " " + Utility.CoinAbbrev : "");
     }
 }

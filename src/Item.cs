@@ -3,6 +3,8 @@
 /// </summary>
 public class Item : UnityEngine.Object
 {
+    public const float SellFraction = 0.5f;
+
     public ItemType itemType;
     public string uniqueID = "";
     public ShortGuid generatedUniqueId = ShortGuid.NewGuid();
@@ -10,13 +12,23 @@ public class Item : UnityEngine.Object
     public string itemDesc = "";
     public int BaseCost;
 
+    /// <summary>
+    /// A trader pays only a fraction of what he asks.
+    /// </summary>
     public virtual int GetBaseCost(bool selling)
     {
-        throw new System.NotImplementedException();
+        return selling ? Utility.RoundToInt(BaseCost * SellFraction) : BaseCost;
     }
 
     public virtual int GetCost(bool selling, bool includeCondition)
     {
-        throw new System.NotImplementedException();
+        return GetBaseCost(selling);
+    }
+
+    protected override UnityEngine.Object CloneObject()
+    {
+        Item copy = (Item)base.CloneObject();
+        copy.generatedUniqueId = ShortGuid.NewGuid();
+        return copy;
     }
 }

@@ -5,6 +5,6 @@ public class ItemDurability
 
     public string DurabilityDisplay
     {
-        get { throw new System.NotImplementedException(); }
+        get { return UnityEngine.Mathf.CeilToInt(CurrentDurability) + "/" + UnityEngine.Mathf.CeilToInt(MaxDurability); }
     }
 }

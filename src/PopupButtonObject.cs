@@ -5,18 +5,36 @@ using UnityEngine.UI;
 
 public class PopupButtonObject : MonoBehaviour
 {
+    [SerializeField] private Button Button;
+    [SerializeField] private TextMeshProUGUI Text;
+
+    private Action mCallback;
+
+    private void Awake()
+    {
+        Button.onClick.AddListener(OnClick);
+    }
+
     public void SetText(string text)
     {
-        throw new NotImplementedException();
+        Text.text = text;
     }
 
     public void SetCallback(Action callback)
     {
-        throw new NotImplementedException();
+        mCallback = callback;
     }
 
     public void Shutdown()
     {
-        throw new NotImplementedException();
+        mCallback = null;
+    }
+
+    private void OnClick()
+    {
+        if (mCallback != null)
+        {
+            mCallback();
+        }
     }
 }

@@ -9,8 +9,17 @@ public class PopupManager : MonoBehaviour
         Instance = this;
     }
 
+    /// <summary>
+    /// Spawns a popup, hidden until its Show once the caller has filled it.
+    /// </summary>
     public GenPop SpawnGenPop(string title, string text, int width, string prefabPath, bool modal)
     {
-        throw new System.NotImplementedException();
+        GenPop pop = Instantiate(Loader.Instance.LoadAsset(prefabPath), transform).GetComponent<GenPop>();
+        pop.Title.SetText(title);
+        pop.Text.SetText(text);
+        RectTransform rect = (RectTransform)pop.transform;
+        rect.sizeDelta = new Vector2(width, rect.sizeDelta.y);
+        pop.gameObject.SetActive(false);
+        return pop;
     }
 }

@@ -3,13 +3,16 @@
 /// </summary>
 public class Quest
 {
+    public string Name = "";
     public string NodeName = "";
     public string QuestIntro = "";
     public string IntroEvent = "";
     public int LastDateFinished = -1;
+    public int GoldReward;
+    public int RenownReward;
 
     public CachedQuest CreateCachedQuest()
     {
-        throw new System.NotImplementedException();
+        return new CachedQuest(this);
     }
 }

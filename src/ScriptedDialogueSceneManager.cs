@@ -1,3 +1,4 @@
+using TIO.Quests;
 using UnityEngine;
 
 public class ScriptedDialogueSceneManager : MonoBehaviour
@@ -11,6 +12,9 @@ public class ScriptedDialogueSceneManager : MonoBehaviour
 
     public void ShowScriptedEvent(string scriptedEvent)
     {
-        throw new System.NotImplementedException();
+        ScriptedScenePanel panel = new GameObject("ScriptedScenePanel").AddComponent<ScriptedScenePanel>();
+        panel.transform.SetParent(transform, false);
+        panel.EventName = scriptedEvent;
+        QuestAndDialogueLoader.Instance.CurrentScriptedScenePanel = panel;
     }
 }

@@ -11,18 +11,31 @@ public class TextInput : MonoBehaviour
     [SerializeField] private TextMeshProUGUI Placeholder;
     [SerializeField] private TextMeshProUGUI Text;
 
+    private Action mOnChange;
+
     public void SetLabel(string label, string placeholder, Action onChange)
     {
-        throw new NotImplementedException();
+        Label.SetText(label);
+        Placeholder.SetText(placeholder);
+        mOnChange = onChange;
     }
 
     public void SetDisplayText(string text)
     {
-        throw new NotImplementedException();
+        Text.SetText(text);
     }
 
     public string GetDisplayText()
     {
-        throw new NotImplementedException();
+        return Text.text;
+    }
+
+    /// <summary>
+    /// The input field's value-changed handler: what typing calls.
+    /// </summary>
+    public void OnInputValueChanged(string value)
+    {
+        SetDisplayText(value);
+        mOnChange?.Invoke();
     }
 }

@@ -12,29 +12,50 @@ public class TextSelector : MonoBehaviour
     [SerializeField] private TextMeshProUGUI ValueText;
 
     public List<string> TextList { get; private set; } = new List<string>();
+    public string Tooltip { get; private set; }
+
+    private int mIndex;
+    private Action<int> mOnLeft;
+    private Action<int> mOnRight;
 
     public void SetLabel(string label)
     {
-        throw new NotImplementedException();
+        Label.SetText(label);
     }
 
     public void SetLabelTooltip(string tooltip)
     {
-        throw new NotImplementedException();
+        Tooltip = tooltip;
     }
 
     public void SetTextList(List<string> list, Action<int> onLeft = null, Action<int> onRight = null)
     {
-        throw new NotImplementedException();
+        TextList = list;
+        mOnLeft = onLeft;
+        mOnRight = onRight;
+        SetIndex(0);
     }
 
     public void SetIndex(int index)
     {
-        throw new NotImplementedException();
+        mIndex = index;
+        ValueText.SetText(TextList[index]);
     }
 
     public int GetIndex()
     {
-        throw new NotImplementedException();
+        return mIndex;
+    }
+
+    public void OnLeftArrow()
+    {
+        SetIndex((mIndex + TextList.Count - 1) % TextList.Count);
+        mOnLeft?.Invoke(mIndex);
+    }
+
+    public void OnRightArrow()
+    {
+        SetIndex((mIndex + 1) % TextList.Count);
+        mOnRight?.Invoke(mIndex);
     }
 }

@@ -1,15 +1,21 @@
+using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
 /// A view inside a town, drawn over its background picture.
 /// </summary>
-public class TownScreenBase : MonoBehaviour
+public abstract class TownScreenBase : MonoBehaviour
 {
     [SerializeField] protected Image Background;
 
-    protected virtual string BgTextureLoc
+    protected abstract string BgTextureLoc { get; }
+
+    private void Start()
     {
-        get { throw new System.NotImplementedException(); }
+        Texture2D texture = new Texture2D(2, 2);
+        texture.LoadImage(File.ReadAllBytes(BgTextureLoc + ".png"));
+        texture.name = BgTextureLoc + ".png";
+        Background.sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
     }
 }

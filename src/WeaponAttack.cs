@@ -26,6 +26,14 @@ public class WeaponAttack : PlayerSkill
 
     public override void Use(Cell targetCell)
     {
-        throw new System.NotImplementedException();
+        base.Use(targetCell);
+        if (targetCell.Unit == null)
+            return;
+        float attack = Caster.GetSubStat(CharacterEnums.CharacterSubStats.AttackPower).BaseValue;
+        WeaponEquipment weapon = Caster.EquippedGear.WeaponItem as WeaponEquipment;
+        if (weapon != null)
+            attack += weapon.AtkPower;
+        targetCell.Unit.CharacterClass.TakeDamage(attack * DamageMultiplier);
+        FModSounds.Instance.PlayOneShot(OnHitLandedSound);
     }
 }

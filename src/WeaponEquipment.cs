@@ -1,9 +1,10 @@
 public class WeaponEquipment : Equipment
 {
     public int AtkPower;
+    public string WeaponType = "";
 
     public string GetWeaponTypeDisplay()
     {
-        throw new System.NotImplementedException();
+        return WeaponType;
     }
 }
