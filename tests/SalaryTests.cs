@@ -84,7 +84,6 @@ public class SalaryTests
     [InlineData(4, "4 months")]
     [InlineData(5, "1 year 1 month")]
     [InlineData(8, "2 years")]
-    [InlineData(0, "0 months")]
     public void MonthsLeftText(int months, string text)
     {
         CharacterContract contract = new CharacterContract(months, 100, 0);

@@ -14,15 +14,9 @@ public class VoicePack
     public VoicePack(VoicePackName name)
     {
         Name = name;
-        Attack = "event:/Voice/" + name + "/Attack";
-        TakeDamage = "event:/Voice/" + name + "/TakeDamage";
-        Death = "event:/Voice/" + name + "/Death";
     }
 
     public VoicePackName Name { get; }
-    public string Attack { get; }
-    public string TakeDamage { get; }
-    public string Death { get; }
 }
 
 public static class FModEvents

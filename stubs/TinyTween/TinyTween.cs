@@ -7,7 +7,6 @@ namespace TinyTween
 
     public static class ScaleFuncs
     {
-        public static readonly ScaleFunc Linear = p => p;
         public static readonly ScaleFunc SineEaseOut = p => (float)Math.Sin(p * Math.PI / 2.0);
     }
 
@@ -33,7 +32,7 @@ namespace TinyTween
         {
             mStart = start;
             mEnd = end;
-            mScaleFunc = scaleFunc ?? ScaleFuncs.Linear;
+            mScaleFunc = scaleFunc;
             Duration = duration;
             CurrentTime = 0f;
             CurrentValue = start;

@@ -31,17 +31,5 @@ namespace UnityEngine
     public static class Application
     {
         public static string streamingAssetsPath => Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
-
-        public static string dataPath => AppContext.BaseDirectory;
-
-        public static string persistentDataPath
-        {
-            get
-            {
-                string path = Path.Combine(Path.GetTempPath(), "unity-standin-persistent");
-                Directory.CreateDirectory(path);
-                return path;
-            }
-        }
     }
 }

@@ -15,10 +15,6 @@ namespace UnityEngine
         public static float timeScale { get; set; } = 1f;
 
         public static float deltaTime => FrameSeconds * timeScale;
-
-        public static float unscaledDeltaTime => FrameSeconds;
-
-        public static int frameCount { get; internal set; }
     }
 
     public class YieldInstruction
@@ -164,7 +160,6 @@ namespace UnityEngine
             sCoroutines.RemoveAll(c => c.mDone);
             Object.DestroyPending();
             Time.time += Time.deltaTime;
-            Time.frameCount++;
             sTick++;
         }
 
@@ -190,7 +185,6 @@ namespace UnityEngine
             Object.DestroyPending();
             Time.time = 0f;
             Time.timeScale = 1f;
-            Time.frameCount = 0;
         }
 
         internal static void StopCoroutinesOf(MonoBehaviour owner)

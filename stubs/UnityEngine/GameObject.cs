@@ -243,11 +243,6 @@ namespace UnityEngine
             co.Advance();
             return co;
         }
-
-        public void StopAllCoroutines()
-        {
-            EngineLoop.StopCoroutinesOf(this);
-        }
     }
 
     internal static class Lifecycle

@@ -59,15 +59,6 @@ namespace UnityEngine
             }
         }
 
-        public void SetPixels(Color[] colors)
-        {
-            if (colors == null || colors.Length != mPixels.Length)
-            {
-                throw new ArgumentException("SetPixels needs exactly width * height colours.");
-            }
-            Array.Copy(colors, mPixels, colors.Length);
-        }
-
         public void Apply()
         {
         }
@@ -204,11 +195,6 @@ namespace UnityEngine
         }
     }
 
-    public static class ImageConversion
-    {
-        public static bool LoadImage(Texture2D tex, byte[] data) => tex.LoadImage(data);
-    }
-
     public class Sprite : Object
     {
         public Texture2D texture { get; private set; }
@@ -237,17 +223,9 @@ namespace UnityEngine
             }
         }
 
-        public Texture mainTexture
-        {
-            get { return GetTexture("_MainTex"); }
-            set { SetTexture("_MainTex", value); }
-        }
-
         public void SetTexture(string name, Texture value) => mTextures[name] = value;
 
         public Texture GetTexture(string name) => mTextures.TryGetValue(name, out Texture t) ? t : null;
-
-        public bool HasProperty(string name) => mTextures.ContainsKey(name);
     }
 
     public class SpriteRenderer : Component

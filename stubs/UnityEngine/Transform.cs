@@ -29,11 +29,6 @@ namespace UnityEngine
 
         public int childCount => mChildren.Count;
 
-        public Transform GetChild(int index)
-        {
-            return mChildren[index];
-        }
-
         public Transform Find(string name)
         {
             foreach (Transform child in mChildren)

@@ -12,9 +12,7 @@ namespace UnityEngine.Events
 
         public void AddListener(UnityAction call) => mListeners.Add(call);
 
-        public void RemoveListener(UnityAction call) => mListeners.Remove(call);
 
-        public void RemoveAllListeners() => mListeners.Clear();
 
         public void Invoke()
         {
@@ -64,7 +62,6 @@ namespace UnityEngine.UI
 
         public ButtonClickedEvent onClick { get; } = new ButtonClickedEvent();
 
-        [field: SerializeField] public bool interactable { get; set; } = true;
     }
 
     public static class LayoutRebuilder
