@@ -127,12 +127,14 @@ public static class CombatJob
 
     private static void PrintMap(CellGrid grid, string[] rows)
     {
+        int index = 0;
         for (int row = 0; row < rows.Length; row++)
         {
             string line = (row & 1) == 1 ? " " : "";
             for (int col = 0; col < rows[row].Length; col++)
             {
-                Cell cell = grid.GetCell(col - (row - (row & 1)) / 2, row);
+                // BuildMap adds the cells row by row.
+                Cell cell = grid.Cells[index++];
                 char ch = rows[row][col] == 'E' || rows[row][col] == 'V' ? '.' : rows[row][col];
                 if (cell.Unit != null)
                     ch = cell.Unit.CharacterClass.IsGoodGuy ? 'V' : 'E';

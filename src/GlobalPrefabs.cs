@@ -39,10 +39,7 @@ public class GlobalPrefabs : MonoBehaviour
             List<DynamicArt> arts = new List<DynamicArt>();
             foreach (string file in Directory.GetFiles(folder, "*.png").OrderBy(f => f, StringComparer.Ordinal))
             {
-                Texture2D texture = new Texture2D(2, 2);
-                texture.LoadImage(File.ReadAllBytes(file));
-                Sprite sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
-                arts.Add(new DynamicArt(Path.GetFileNameWithoutExtension(file), sprite));
+                arts.Add(new DynamicArt(Path.GetFileNameWithoutExtension(file), Utility.LoadSprite(file)));
             }
             artByFolder.Add(Path.GetFileName(folder), arts);
         }

@@ -1,4 +1,3 @@
-using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -13,9 +12,6 @@ public abstract class TownScreenBase : MonoBehaviour
 
     private void Start()
     {
-        Texture2D texture = new Texture2D(2, 2);
-        texture.LoadImage(File.ReadAllBytes(BgTextureLoc + ".png"));
-        texture.name = BgTextureLoc + ".png";
-        Background.sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
+        Background.sprite = Utility.LoadSprite(BgTextureLoc + ".png");
     }
 }

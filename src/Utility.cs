@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using UnityEngine;
 
 /// <summary>
@@ -47,6 +48,17 @@ public static class Utility
     public static int RoundToInt(float value)
     {
         return (int)System.Math.Round(value, System.MidpointRounding.AwayFromZero);
+    }
+
+    /// <summary>
+    /// A sprite of a PNG file, its texture named after the file.
+    /// </summary>
+    public static Sprite LoadSprite(string path)
+    {
+        Texture2D texture = new Texture2D(2, 2);
+        texture.LoadImage(File.ReadAllBytes(path));
+        texture.name = path;
+        return Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
     }
 
     public static void Shuffle<T>(List<T> list)
