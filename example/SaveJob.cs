@@ -41,7 +41,7 @@ public static class SaveJob
     }
 
     /// <summary>
-    /// The guild the save job writes: gold, two notes, a mentor in worn armour, her student with a
+    /// The guild the save job writes: gold, renown, a title, two notes, a mentor in worn armour, her student with a
     /// default weapon, and a temporary member.
     /// </summary>
     public static void BuildGuild()
@@ -49,6 +49,8 @@ public static class SaveJob
         GuildManager guild = GuildManager.Instance;
         guild.CompanyName = "The Iron Spears";
         guild.ModifyGold(1250, GuildManager.GoldOriginType.StartingCoin);
+        guild.ModifyRenown(5);
+        guild.Title = "Captain";
         guild.History.Add(new GuildHistoryNote { Description = "The company was founded", Date = 0, RenownChange = 0 });
         guild.History.Add(new GuildHistoryNote { Description = "Cleared the bandit camp", Date = 12, RenownChange = 5 });
         WorldInfo.Instance.CurrentDaySinceStartOfTime = 20;
@@ -70,7 +72,7 @@ public static class SaveJob
     private static void Print()
     {
         GuildManager guild = GuildManager.Instance;
-        Console.WriteLine("Company: " + guild.CompanyName + ", gold " + guild.Gold);
+        Console.WriteLine("Company: " + guild.CompanyName + ", gold " + guild.Gold + ", renown " + guild.Renown + ", title " + guild.Title);
         foreach (GuildHistoryNote note in guild.History)
         {
             Console.WriteLine("History: day " + note.Date + ", renown " + note.RenownChange + ": " + note.Description);

@@ -62,7 +62,9 @@ public class BaseEnemy : BaseClass
 
     public bool IsCellViableToAttack(Cell cell, BaseSkill skill)
     {
-        return cell.ValidHexInCombat && (!cell.IsTaken || cell.Unit == StageObject);
+        // A cell the enemy cannot walk to is no cell to attack from; FindPath gives its own cell a path.
+        return cell.ValidHexInCombat && (!cell.IsTaken || cell.Unit == StageObject) &&
+               StageObject.CharacterUnit.FindPath(cell.Grid.Cells, cell).Count > 0;
     }
 
     public float ConsiderTargetViabilityFromCell(BaseSkill skill, Cell cell, BaseClass target)

@@ -21,6 +21,10 @@ public class SaveLoadManager : MonoBehaviour
         ES2Writer writer = ES2Writer.Create(path);
         writer.Write(guild.Gold);
         writer.Write(guild.CompanyName);
+        writer.Write(guild.Renown);
+        writer.Write(guild.Title);
+        writer.Write(guild.SigilId);
+        writer.Write(guild.FlagBGId);
         writer.Write(guild.History.Count);
         foreach (GuildHistoryNote note in guild.History)
         {
@@ -68,6 +72,10 @@ public class SaveLoadManager : MonoBehaviour
         ES2Reader reader = ES2Reader.Create(path);
         guild.ModifyGold(reader.Read<int>(), GuildManager.GoldOriginType.StartingCoin);
         guild.CompanyName = reader.Read<string>();
+        guild.ModifyRenown(reader.Read<int>());
+        guild.Title = reader.Read<string>();
+        guild.SigilId = reader.Read<string>();
+        guild.FlagBGId = reader.Read<string>();
         int count = reader.Read<int>();
         for (int i = 0; i < count; i++)
         {

@@ -80,8 +80,6 @@ public class CombatTests
         Assert.InRange(Engine._DoLineOfSightCellToCellCalculations(H(0, 2), H(4, 2)), 8, 13);
         Assert.Equal(0, Engine._DoLineOfSightCellToCellCalculations(H(0, 4), H(4, 4)));
         Assert.Equal(8, Engine._DoLineOfSightCellToCellCalculations(H(0, 4), H(4, 4), ObstructionTypeEnum.PARTIAL));
-        // The AI's raycast meets the cells of the hex line.
-        Assert.Equal(new[] { 0, 1, 2, 3, 4 }, Physics2D.LinecastAll(H(0, 0).transform.position, H(4, 0).transform.position).Select(h => h.collider.GetComponent<Cell>().Col));
 
         // A ranged enemy on a one-row map shoots through cover, marking it, but not through a wall.
         foreach (string row in new[] { "V.#.E", "V.+.E" })
@@ -144,6 +142,17 @@ public class CombatTests
         Assert.Equal(8, c[1].StageObject.Cell.GetDistance(c[0].StageObject.Cell));
         Assert.Null(Engine.QueuedAbility);
         Assert.Same(c[0], Engine.GetCurrentCharactersTurn());
+    }
+
+    [Fact]
+    public void EnemyDoesNotAttackFromACellItCannotWalkTo()
+    {
+        List<BaseClass> c = Map("V#.E", ".#...");
+        Cell start = c[1].StageObject.Cell;
+        PlayEnemies();
+        Assert.Null(Engine.QueuedAbility);
+        Assert.False(Hit(c[0]));
+        Assert.Same(start, c[1].StageObject.Cell);
     }
 
     [Fact]

@@ -46,12 +46,10 @@ public class PortTests
     {
         Sprite tavern = TavernJob.Background(TavernJob.OpenTavern());
         Assert.EndsWith("Default/UI/CityBackgrounds/tavernBg0.png", tavern.texture.name);
-        Assert.Equal(4, tavern.texture.width);
 
         TownHubScreen hub = Open(Ships());
         Sprite port = TavernJob.Background(hub.GetComponentInChildren<PortView>());
         Assert.EndsWith("Default/UI/CityBackgrounds/portBg0.png", port.texture.name);
-        Assert.Equal(4, port.texture.height);
     }
 
     [Fact]

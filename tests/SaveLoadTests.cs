@@ -12,6 +12,8 @@ public class SaveLoadTests
         TestGame.Start();
         SaveJob.BuildGuild();
         GuildManager saved = GuildManager.Instance;
+        saved.SigilId = "WolfGold";
+        saved.FlagBGId = "PlainRed";
         SaveLoadManager.Instance.SaveGame(SavePath);
 
         TestGame.Start();
@@ -22,6 +24,7 @@ public class SaveLoadTests
         Assert.NotSame(saved, guild);
         Assert.Equal(1250, guild.Gold);
         Assert.Equal("The Iron Spears", guild.CompanyName);
+        Assert.Equal(new object[] { 5, "Captain", "WolfGold", "PlainRed" }, new object[] { guild.Renown, guild.Title, guild.SigilId, guild.FlagBGId });
         Assert.Equal(new[] { "The company was founded", "Cleared the bandit camp" }, guild.History.ConvertAll(n => n.Description));
         Assert.Equal(5, guild.History[1].RenownChange);
         Assert.Equal(saved.Inventory.ConvertAll(i => i.uniqueID + i.generatedUniqueId), guild.Inventory.ConvertAll(i => i.uniqueID + i.generatedUniqueId));

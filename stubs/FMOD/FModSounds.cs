@@ -11,12 +11,6 @@ public enum VoicePackName
 
 public class VoicePack
 {
-    public VoicePack(VoicePackName name)
-    {
-        Name = name;
-    }
-
-    public VoicePackName Name { get; }
 }
 
 public static class FModEvents
@@ -30,7 +24,6 @@ public static class FModEvents
 public class FModSounds
 {
     private static FModSounds sInstance;
-    private readonly Dictionary<VoicePackName, VoicePack> mVoicePacks = new Dictionary<VoicePackName, VoicePack>();
 
     public readonly List<string> PlayedEvents = new List<string>();
 
@@ -43,11 +36,6 @@ public class FModSounds
 
     public VoicePack GetVoicePack(VoicePackName name)
     {
-        if (!mVoicePacks.TryGetValue(name, out VoicePack pack))
-        {
-            pack = new VoicePack(name);
-            mVoicePacks[name] = pack;
-        }
-        return pack;
+        return new VoicePack();
     }
 }

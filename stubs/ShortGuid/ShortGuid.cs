@@ -1,10 +1,8 @@
 // Stand-in for the ShortGuid helper: a Guid written as 22 URL-safe base64 characters.
 using System;
 
-public struct ShortGuid : IEquatable<ShortGuid>
+public struct ShortGuid
 {
-    public static readonly ShortGuid Empty = new ShortGuid(Guid.Empty);
-
     private readonly Guid mGuid;
 
     public ShortGuid(Guid guid)
@@ -18,8 +16,6 @@ public struct ShortGuid : IEquatable<ShortGuid>
     }
 
     public static ShortGuid NewGuid() => new ShortGuid(Guid.NewGuid());
-
-    public Guid Guid => mGuid;
 
     public string Value => Encode(mGuid);
 
@@ -43,12 +39,6 @@ public struct ShortGuid : IEquatable<ShortGuid>
         }
         return guid;
     }
-
-    public bool Equals(ShortGuid other) => mGuid == other.mGuid;
-
-    public override bool Equals(object obj) => obj is ShortGuid other && Equals(other);
-
-    public override int GetHashCode() => mGuid.GetHashCode();
 
     public static bool operator ==(ShortGuid x, ShortGuid y) => x.mGuid == y.mGuid;
 

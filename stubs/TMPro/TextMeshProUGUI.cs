@@ -47,7 +47,7 @@ namespace TMPro
                 int longest = 0;
                 foreach (string line in Lines())
                 {
-                    longest = Mathf.Max(longest, line.Length);
+                    longest = System.Math.Max(longest, line.Length);
                 }
                 return longest * fontSize * GlyphWidthPerSize;
             }

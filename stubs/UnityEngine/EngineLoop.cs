@@ -175,7 +175,7 @@ namespace UnityEngine
         {
             foreach (GameObject go in GameObject.sLive.ToArray())
             {
-                if (!go.mDestroyed && go.transform.parent == null)
+                if (!go.mDestroyed && go.transform.mParent == null)
                 {
                     Object.Destroy(go);
                 }
@@ -213,7 +213,7 @@ namespace UnityEngine
 
         private static bool IsRunning(MonoBehaviour mb)
         {
-            return !mb.mDestroyed && mb.mAwoken && mb.mEnabled && mb.gameObject.activeInHierarchy;
+            return !mb.mDestroyed && mb.mAwoken && mb.gameObject.activeInHierarchy;
         }
     }
 }

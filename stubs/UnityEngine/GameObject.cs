@@ -15,10 +15,6 @@ namespace UnityEngine
         internal bool mActiveSelf = true;
         private readonly RectTransform mTransform;
 
-        public GameObject() : this("New Game Object")
-        {
-        }
-
         public GameObject(string name)
         {
             this.name = name;
@@ -187,8 +183,6 @@ namespace UnityEngine
 
         public T GetComponent<T>() => mGameObject.GetComponent<T>();
 
-        public T[] GetComponents<T>() => mGameObject.GetComponents<T>();
-
         public T GetComponentInChildren<T>(bool includeInactive = false) => mGameObject.GetComponentInChildren<T>(includeInactive);
 
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => mGameObject.GetComponentsInChildren<T>(includeInactive);
@@ -198,32 +192,7 @@ namespace UnityEngine
 
     public class Behaviour : Component
     {
-        internal bool mEnabled = true;
         internal bool mLiveEnabled;
-
-        public bool enabled
-        {
-            get { return mEnabled; }
-            set
-            {
-                if (mEnabled == value)
-                {
-                    return;
-                }
-                mEnabled = value;
-                if (mAwoken && !mDestroyed && gameObject != null && gameObject.activeInHierarchy)
-                {
-                    if (value)
-                    {
-                        Lifecycle.Enable(this);
-                    }
-                    else
-                    {
-                        Lifecycle.Disable(this);
-                    }
-                }
-            }
-        }
     }
 
     public class MonoBehaviour : Behaviour
@@ -290,7 +259,7 @@ namespace UnityEngine
                 c.mAwoken = true;
                 Send(c, "Awake");
             }
-            if (c is Behaviour b && b.mEnabled && !b.mDestroyed && b.gameObject.activeInHierarchy)
+            if (c is Behaviour b && !b.mDestroyed && b.gameObject.activeInHierarchy)
             {
                 Enable(b);
             }

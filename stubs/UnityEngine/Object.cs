@@ -40,11 +40,6 @@ namespace UnityEngine
             return !(x == y);
         }
 
-        public static implicit operator bool(Object obj)
-        {
-            return obj != null;
-        }
-
         public override bool Equals(object other)
         {
             if (other == null)
@@ -165,10 +160,6 @@ namespace UnityEngine
                     continue;
                 }
                 var cc = (Component)Activator.CreateInstance(c.GetType(), true);
-                if (c is Behaviour b)
-                {
-                    ((Behaviour)cc).mEnabled = b.mEnabled;
-                }
                 copy.Attach(cc);
                 map[c] = cc;
             }

@@ -11,23 +11,18 @@ namespace UnityEngine
     public class CircleCollider2D : Collider2D
     {
         [field: SerializeField] public float radius { get; set; } = 0.5f;
-        [field: SerializeField] public Vector2 offset { get; set; }
     }
 
     public struct RaycastHit2D
     {
-        internal RaycastHit2D(Collider2D collider, Vector2 point, float distance, float fraction)
+        internal RaycastHit2D(Collider2D collider, float distance)
         {
             this.collider = collider;
-            this.point = point;
             this.distance = distance;
-            this.fraction = fraction;
         }
 
         public Collider2D collider { get; }
-        public Vector2 point { get; }
         public float distance { get; }
-        public float fraction { get; }
     }
 
     public static class Physics2D
@@ -36,7 +31,7 @@ namespace UnityEngine
         {
             var hits = new List<RaycastHit2D>();
             Vector2 d = end - start;
-            float length = d.magnitude;
+            float length = (float)Math.Sqrt(d.x * d.x + d.y * d.y);
             foreach (GameObject go in GameObject.sLive.ToArray())
             {
                 if (!go.activeInHierarchy)
@@ -45,15 +40,10 @@ namespace UnityEngine
                 }
                 foreach (CircleCollider2D circle in go.GetComponents<CircleCollider2D>())
                 {
-                    if (!circle.enabled)
-                    {
-                        continue;
-                    }
-                    Vector2 centre = (Vector2)circle.transform.position + circle.offset;
-                    float t = SegmentCircle(start, d, centre, circle.radius);
+                    float t = SegmentCircle(start, d, circle.transform.position, circle.radius);
                     if (t >= 0f)
                     {
-                        hits.Add(new RaycastHit2D(circle, start + d * t, length * t, t));
+                        hits.Add(new RaycastHit2D(circle, length * t));
                     }
                 }
             }

@@ -198,30 +198,16 @@ namespace UnityEngine
     public class Sprite : Object
     {
         public Texture2D texture { get; private set; }
-        public Rect rect { get; private set; }
 
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
         {
-            return new Sprite { texture = texture, rect = rect };
+            return new Sprite { texture = texture };
         }
     }
 
     public class Material : Object
     {
         private readonly Dictionary<string, Texture> mTextures = new Dictionary<string, Texture>();
-
-        public Material()
-        {
-        }
-
-        public Material(Material source)
-        {
-            name = source.name;
-            foreach (var pair in source.mTextures)
-            {
-                mTextures[pair.Key] = pair.Value;
-            }
-        }
 
         public void SetTexture(string name, Texture value) => mTextures[name] = value;
 
@@ -232,20 +218,9 @@ namespace UnityEngine
     {
         private Material mOwnMaterial;
 
-        [field: SerializeField] public Sprite sprite { get; set; }
-        [field: SerializeField] public Material sharedMaterial { get; set; }
-
         public Material material
         {
-            get
-            {
-                if (mOwnMaterial == null)
-                {
-                    mOwnMaterial = sharedMaterial != null ? new Material(sharedMaterial) : new Material();
-                    sharedMaterial = mOwnMaterial;
-                }
-                return mOwnMaterial;
-            }
+            get { return mOwnMaterial ?? (mOwnMaterial = new Material()); }
         }
     }
 }

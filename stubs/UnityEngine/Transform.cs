@@ -21,12 +21,6 @@ namespace UnityEngine
             set { localPosition = mParent == null ? value : value - mParent.position; }
         }
 
-        public Transform parent
-        {
-            get { return mParent; }
-            set { SetParent(value, true); }
-        }
-
         public int childCount => mChildren.Count;
 
         public Transform Find(string name)

@@ -12,8 +12,6 @@ namespace UnityEngine.Events
 
         public void AddListener(UnityAction call) => mListeners.Add(call);
 
-
-
         public void Invoke()
         {
             foreach (UnityAction call in mListeners.ToArray())
@@ -29,8 +27,6 @@ namespace UnityEngine.UI
     public class Graphic : MonoBehaviour
     {
         private Material mMaterial;
-
-        [field: SerializeField] public Color color { get; set; } = Color.white;
 
         public RectTransform rectTransform => transform as RectTransform;
 
@@ -76,7 +72,6 @@ namespace UnityEngine.EventSystems
 {
     public class PointerEventData
     {
-        public Vector2 position { get; set; }
     }
 
     public interface IPointerClickHandler
