@@ -8,6 +8,7 @@ public static class SaveJob
 {
     public const string ArmorId = "ChainHauberk";
     public const string WeaponId = "TrainingSpear";
+    public const string HelmId = "IronHelm";
 
     public static int Save(string[] args)
     {
@@ -41,7 +42,7 @@ public static class SaveJob
     }
 
     /// <summary>
-    /// The guild the save job writes: gold, renown, a title, two notes, a mentor in worn armour, her student with a
+    /// The guild the save job writes: gold, renown, a title, two notes, a mentor in worn armour and a helm, her student with a
     /// default weapon, and a temporary member.
     /// </summary>
     public static void BuildGuild()
@@ -58,6 +59,7 @@ public static class SaveJob
         mentor.Init(true, "Astrid", "Stormborn", 34);
         mentor.EquippedGear.EquipItem(DynamicDataManager.Instance.LootManager.GetCopyOfItem(ArmorId) as Equipment);
         mentor.EquippedGear.OnDamageGear(6f);
+        mentor.EquippedGear.EquipItem(DynamicDataManager.Instance.LootManager.GetCopyOfItem(HelmId) as Equipment);
         guild.HireCharacter(mentor, 12).RemainingContractTime = 9;
         Valkyrie student = new Valkyrie();
         student.DefaultWeapon = WeaponId;
@@ -88,6 +90,7 @@ public static class SaveJob
             Console.WriteLine("  contract: " + contract.ContractLength + " months, " + contract.RemainingContractTime + " left, salary " + contract.YearlySalaryBase + ", hired day " + contract.HireDate);
             Console.WriteLine("  armour: " + ItemText(character.EquippedGear.ArmorItem));
             Console.WriteLine("  weapon: " + ItemText(character.EquippedGear.WeaponItem));
+            Console.WriteLine("  head: " + ItemText(character.EquippedGear.HeadItem));
         }
         foreach (GuildMentorObject mentorship in guild.Mentorships)
         {

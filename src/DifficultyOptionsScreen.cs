@@ -498,11 +498,11 @@ public class DifficultyOptionsScreen : InputHandlerBase
         }
 
         // The individual rate selectors are shown only for Custom, which means the preset values
-        // cannot be changed by hand.
+        // cannot be changed by hand. The XP rate stays hidden in the demo.
         int customIndex = Boot.DEMO_MODE ? 2 : 3;
         StartingCoin.gameObject.SetActive(newIndex == customIndex);
         EncounterStrength.gameObject.SetActive(newIndex == customIndex);
-        XpGainRate.gameObject.SetActive(newIndex == customIndex);
+        XpGainRate.gameObject.SetActive(newIndex == customIndex && !Boot.DEMO_MODE);
         InjuryRecoverySpeed.gameObject.SetActive(newIndex == customIndex);
         SalaryRates.gameObject.SetActive(newIndex == customIndex);
         ReputationGainRate.gameObject.SetActive(newIndex == customIndex);

@@ -410,8 +410,8 @@ public class EquippedGear
 	}
 
 	/// <summary>
-	/// Writes four ids in a fixed order: armor, weapon, artifact, off-hand. LoadData must read them
-	/// in the same order. The head slot is not saved.
+	/// Writes five ids in a fixed order: armor, weapon, artifact, off-hand, head. LoadData must read
+	/// them in the same order.
 	/// </summary>
 	public void SaveData(ES2Writer writer)
 	{
@@ -421,6 +421,7 @@ public class EquippedGear
 		writer.Write((WeaponItem == null || WeaponItem.uniqueID == Character.DefaultWeapon) ? string.Empty : WeaponItem.generatedUniqueId.ToString());
 		writer.Write((ArtifactItem == null) ? string.Empty : ArtifactItem.generatedUniqueId.ToString());
 		writer.Write((OffhandItem == null) ? string.Empty : OffhandItem.generatedUniqueId.ToString());
+		writer.Write((HeadItem == null) ? string.Empty : HeadItem.generatedUniqueId.ToString());
 	}
 
 	public void LoadData(ES2Reader reader)
@@ -429,12 +430,13 @@ public class EquippedGear
 		string weaponId = reader.Read<string>();
 		string artifactId = reader.Read<string>();
 		string offhandId = reader.Read<string>();
+		string headId = reader.Read<string>();
 		// Slot lookup is deferred until the file has finished loading, since items are resolved
 		// from the guild inventory.
-		SystemsManager.Instance.StartChildCoroutine(_afterLoad(armorId, weaponId, artifactId, offhandId));
+		SystemsManager.Instance.StartChildCoroutine(_afterLoad(armorId, weaponId, artifactId, offhandId, headId));
 	}
 
-	private IEnumerator _afterLoad(string armorId, string weaponId, string artifactId, string offhandId)
+	private IEnumerator _afterLoad(string armorId, string weaponId, string artifactId, string offhandId, string headId)
 	{
 		while (SaveLoadManager.Instance.IsCurrentlyLoadingFile)
 		{
@@ -483,6 +485,14 @@ public class EquippedGear
 		else
 		{
 			mOffhandItem = null;
+		}
+		if (headId != string.Empty)
+		{
+			mHeadItem = GuildManager.Instance.GetItemByID(new ShortGuid(headId)) as Equipment;
+		}
+		else
+		{
+			mHeadItem = null;
 		}
 	}
 }

@@ -93,7 +93,7 @@ public class Valkyrie : PlayerBaseClass
 	protected override void SetDefaultPortrait()
 	{
 		// Sets the face id before the base call so the base portrait setup uses it.
-		PortraitFaceTypeId = "male2";
+		PortraitFaceTypeId = "female2";
 		base.SetDefaultPortrait();
 	}
 }

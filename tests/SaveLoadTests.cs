@@ -66,6 +66,7 @@ public class SaveLoadTests
 
         EngineLoop.Frames(27);
         Assert.Same(GuildManager.Instance.Inventory[0], mentorGear.ArmorItem);
+        Assert.Same(GuildManager.Instance.Inventory[1], mentorGear.HeadItem);
         // The default weapon is not saved: a fresh copy of the class's weapon comes back instead.
         Assert.Equal(SaveJob.WeaponId, studentGear.WeaponItem.uniqueID);
         Assert.NotEqual(savedWeapon.generatedUniqueId, studentGear.WeaponItem.generatedUniqueId);
